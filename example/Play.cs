@@ -25,6 +25,14 @@ public static class Play
         return host;
     }
 
+    public static void Frame(GameObject host, float deltaTime)
+    {
+        Time.deltaTime = deltaTime;
+        host.SendMessage("Update");
+        host.SendMessage("OnGUI");
+        Input.leftButtonDown = false; // a click counts on the first frame only
+    }
+
     // Arguments: "prefabs", and a RuntimePlatform name such as "Android". Each line: "x y" clicks there, "esc" holds Escape.
     public static void Main(string[] args)
     {
@@ -41,10 +49,7 @@ public static class Play
             for (double last = 0, now = 0; now < 1.1; last = now)
             {
                 now = clock.Elapsed.TotalSeconds;
-                Time.deltaTime = (float)(now - last);
-                host.SendMessage("Update");
-                host.SendMessage("OnGUI");
-                Input.leftButtonDown = false;
+                Frame(host, (float)(now - last));
             }
             Console.WriteLine(GUI.lastLabel + GameObject.FindGameObjectsWithTag("Respawn").Length + " sprites in the scene");
         }

@@ -4,19 +4,11 @@ using Xunit;
 
 public class SpriteProfilerTests
 {
-    static void Frame(GameObject host, float deltaTime = 0.02f)
-    {
-        Time.deltaTime = deltaTime;
-        host.SendMessage("Update");
-        host.SendMessage("OnGUI");
-        Input.leftButtonDown = false;
-    }
-
     static void Click(GameObject host, float x, float y)
     {
         Input.mousePosition = new Vector3(x, y, 0);
         Input.leftButtonDown = true;
-        Frame(host);
+        Play.Frame(host, 0.02f);
     }
 
     static GameObject[] Sprites() => GameObject.FindGameObjectsWithTag("Respawn");
@@ -78,10 +70,10 @@ public class SpriteProfilerTests
         Application.isQuitting = false;
         Input.escapeHeld = true;
         Application.platform = RuntimePlatform.LinuxPlayer;
-        Frame(host);
+        Play.Frame(host, 0.02f);
         Assert.False(Application.isQuitting);
         Application.platform = RuntimePlatform.Android;
-        Frame(host);
+        Play.Frame(host, 0.02f);
         Assert.True(Application.isQuitting);
         Input.escapeHeld = false;
     }
@@ -91,15 +83,15 @@ public class SpriteProfilerTests
     {
         var host = Play.Build(false);
         Application.isPlaying = true;
-        Frame(host, 0.5f);
+        Play.Frame(host, 0.5f);
         Assert.Equal("", GUI.lastLabel);
-        Frame(host, 0.5f);
+        Play.Frame(host, 0.5f);
         string count = $"{Environment.NewLine}Number of Sprite {SpriteCreatorMany.GetSpriteCount}{Environment.NewLine}";
         Assert.Equal("2.000 FPS" + count, GUI.lastLabel);
         host = Play.Build(false);
         host.GetComponent<ProfileStatsMany>().m_IsShowEditor = true;
         Application.isPlaying = false;
-        Frame(host, 0.25f);
+        Play.Frame(host, 0.25f);
         Application.isPlaying = true;
         Assert.Equal("4.000 FPS" + count, GUI.lastLabel);
     }
