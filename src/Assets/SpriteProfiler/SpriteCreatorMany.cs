@@ -64,24 +64,24 @@ public class SpriteCreatorMany : MonoBehaviour {
     {
         float randX = Random.Range(-Screen.width / 2, Screen.width / 2);
         float randY = Random.Range(-Screen.height / 2, Screen.height / 2);
-        int randomText = ((SpriteCount % 16) + 1);
+        int textureNumber = ((SpriteCount % 16) + 1);
 
         GameObject Sprite;
 
         if (InstantiatePrefabs)
         {
-            Sprite = Instantiate(prefabs[randomText - 1]) as GameObject;
+            Sprite = Instantiate(prefabs[textureNumber - 1]) as GameObject;
         }
         else
         {
             Sprite = new GameObject("Sprite" + SpriteCount);
             SpriteRenderer sprite = Sprite.AddComponent<SpriteRenderer>();
-            sprite.sprite = sprites[randomText - 1];
+            sprite.sprite = sprites[textureNumber - 1];
             Sprite.tag = "Respawn";
         }
 
         Sprite.transform.position = new Vector3(randX, randY, 0);
-        Sprite.GetComponent<SpriteRenderer>().sprite = sprites[randomText - 1];
+        Sprite.GetComponent<SpriteRenderer>().sprite = sprites[textureNumber - 1];
 
         SpriteCount++;
     }
