@@ -60,9 +60,9 @@ public class ProfileStatsMany : MonoBehaviour
             }
         }
 
-        int x2 = text.ToString().ToList().Where(c => c.Equals('\n')).Count();
+        int lineCount = text.ToString().Where(c => c.Equals('\n')).Count();
 
-        GUI.Box(new Rect(5, 5, 350, (int)m_FontSizeBase * (x2 + 1) + 15), string.Empty);
+        GUI.Box(new Rect(5, 5, 350, (int)m_FontSizeBase * (lineCount + 1) + 15), string.Empty);
         GUI.Label(new Rect(10, 5, Screen.width, Screen.height), text.ToString(), m_style);
     }
 
